@@ -8,7 +8,7 @@ using BelneVel.KRCModel.Commands;
 using BelneVel.KRCModel.Robot;
 using BelneVel.KRCModel.Robot.Variables;
 using BelneVel.KRCModel.Messages;
-using BelneVel.KRCModel.Logbook;
+using BelneVel.KRCModel.LogBook;
 using BelneVel.PlugIn;
 using Microsoft.Win32;
 using System.IO;

@@ -190,14 +190,14 @@ namespace BelneVel.RobotData
 		{
 			if (robot.IsPrecisionRobot && robotData.IsWithRDC && !robotData.pid.IsFileOnHD(serialNumber))
 			{
-				MessageHelper.SendInfo(Messages.RdcFileDoesNotExist, robotData.pid.RDCFileName(serialNumber));
-				MessageHelper.WriteLog(Messages.RdcFileDoesNotExist, robotData.pid.RDCFileName(serialNumber));
+				MessageHelper.SendInfo(Messages.SourceFileNotFound, robotData.pid.RDCFileName(serialNumber));
+				MessageHelper.WriteLog(Messages.SourceFileNotFound, robotData.pid.RDCFileName(serialNumber));
 				return false;
 			}
 			if (robotData.IsMamOnRDC && !robotData.mam.IsFileOnHD(serialNumber))
 			{
-				MessageHelper.SendInfo(Messages.RdcFileDoesNotExist, robotData.mam.RDCFileName(serialNumber));
-				MessageHelper.WriteLog(Messages.RdcFileDoesNotExist, robotData.mam.RDCFileName(serialNumber));
+				MessageHelper.SendInfo(Messages.SourceFileNotFound, robotData.mam.RDCFileName(serialNumber));
+				MessageHelper.WriteLog(Messages.SourceFileNotFound, robotData.mam.RDCFileName(serialNumber));
 				return false;
 			}
 			return true;

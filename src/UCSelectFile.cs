@@ -309,9 +309,8 @@ namespace BelneVel.RobotData
           string[] files = Directory.GetFiles(node.FullPath, "*" + extension);
           foreach (string filePath in files) 
           {
-            // The node text is the file name after the last backslash.
-            int ind = filePath.LastIndexOf("\\");
-            String filename = filePath.Substring(ind + 1);
+            // The node text is the file name, as for the folders above.
+            String filename = Path.GetFileName(filePath);
             TreeNodeDir disc = new TreeNodeDir(true, filename);
             disc.ImageIndex = DRIVE_RDCFILE;          
             disc.SelectedImageIndex = DRIVE_RDCFILE;
