@@ -16,7 +16,7 @@ namespace RobotDataTests
 		static Panel Changed(params string[] ini)
 		{
 			Panel panel = new Panel(HardwareChange.Concat(ini).ToArray());
-			panel.Rdc("654321.pid", "654321.mam");
+			panel.PutOnRdc("654321.pid", "654321.mam");
 			return panel;
 		}
 
@@ -27,7 +27,8 @@ namespace RobotDataTests
 			{
 				panel.Plugin.Show(null);
 				Assert.Equal(new[] { "PlugInLoaded", "WriteProcessOutSuccessful", "WriteProcessOutSuccessful", "PlugInOpened", "PlugInOpened" }, panel.Log);
-				Assert.Equal(new[] { "123456.mam:disk 123456.mam", "123456.pid:disk 123456.pid" }, panel.RdcFiles);
+				Assert.Equal(new[] { "123456.mam", "123456.pid" }, panel.RdcFiles);
+				Assert.Equal(panel.Disk("123456.pid"), panel.Rdc("123456.pid"));
 				Assert.Equal("100.00", panel.Plugin.ucRuntime.TextRDC);
 				Assert.Equal("123456", panel.Plugin.ucSerial.TextRDC);
 				Assert.Equal("TRAFO_A", panel.Plugin.ucMada.TextRDC);
@@ -70,8 +71,8 @@ namespace RobotDataTests
 				panel.Answer("RDC", "OK");
 				Assert.Equal("654321", panel.Ini("$KR_SERIALNO_CAL"));
 				Assert.Equal("9000", panel.Ini("RuntimeBackUp"));
-				Assert.Equal("rdc 654321.pid", File.ReadAllText(Path.Combine(panel.Folder, "Roboter", "IR_Spec", "654321.pid")));
-				Assert.True(panel.OnDisk("654321.mam"));
+				Assert.Equal("rdc 654321.pid", panel.Disk("654321.pid"));
+				Assert.Equal("rdc 654321.mam", panel.Disk("654321.mam"));
 				Assert.DoesNotContain("InconsistentData", panel.Messages);
 				Assert.IsType<StateNormal>(panel.Plugin.State);
 				Assert.Equal("150.00", panel.Plugin.ucRuntime.TextRDC);
@@ -87,7 +88,8 @@ namespace RobotDataTests
 				Assert.Equal("123456", panel.Ini("SerialNumber"));
 				Assert.Equal("6000", panel.Ini("$RobRunTime"));
 				Assert.Equal("TRAFO_A", panel.Ini("TransformationName"));
-				Assert.Equal(new[] { "123456.mam:disk 123456.mam", "123456.pid:disk 123456.pid" }, panel.RdcFiles);
+				Assert.Equal(new[] { "123456.mam", "123456.pid" }, panel.RdcFiles);
+				Assert.Equal(panel.Disk("123456.mam"), panel.Rdc("123456.mam"));
 				Assert.IsType<StateNormal>(panel.Plugin.State);
 			}
 			using (Panel panel = Changed("UserMode=Expert").Show())
@@ -97,7 +99,7 @@ namespace RobotDataTests
 				Assert.Equal(new[] { "SourceFileNotFound", "SerialNoNotChanged" }, panel.Messages.Skip(2));
 				Assert.Equal("654321", panel.Ini("SerialNumber"));
 				Assert.Equal("9000", panel.Ini("$RobRunTime"));
-				Assert.Equal(new[] { "654321.mam:rdc 654321.mam", "654321.pid:rdc 654321.pid" }, panel.RdcFiles);
+				Assert.Equal(new[] { "654321.mam", "654321.pid" }, panel.RdcFiles);
 			}
 		}
 
@@ -124,7 +126,7 @@ namespace RobotDataTests
 				Assert.IsType<StateOfficePC>(panel.Plugin.State);
 				Assert.Equal("123456", panel.Ini("SerialNumber"));
 				Assert.Equal("TRAFO_A", panel.Ini("TransformationName"));
-				Assert.Equal(new[] { "654321.mam:rdc 654321.mam", "654321.pid:rdc 654321.pid" }, panel.RdcFiles);
+				Assert.Equal(new[] { "654321.mam", "654321.pid" }, panel.RdcFiles);
 			}
 		}
 
@@ -145,12 +147,13 @@ namespace RobotDataTests
 		{
 			using (Panel panel = new Panel("UserMode=Expert").Show())
 			{
-				panel.Disk("777777.pid", "777777.mam");
+				panel.PutOnDisk("777777.pid", "777777.mam");
 				panel.Plugin.ucSerial.TextRDC = "777777";
 				panel.Plugin.PressSoftKey("Apply");
 				Assert.Equal("777777", panel.Ini("SerialNumber"));
 				Assert.Equal("777777", panel.Ini("$KR_SERIALNO_CAL"));
-				Assert.Equal(new[] { "777777.mam:disk 777777.mam", "777777.pid:disk 777777.pid" }, panel.RdcFiles);
+				Assert.Equal(new[] { "777777.mam", "777777.pid" }, panel.RdcFiles);
+				Assert.Equal("disk 777777.pid", panel.Rdc("777777.pid"));
 				Assert.Equal(new[] { "123456", "777777" }, panel.Model.LogBook.Entries.Single(l => l.Key == "SerialNoChanged").Parameter);
 
 				panel.Plugin.ucSerial.TextRDC = "888888";
@@ -178,8 +181,8 @@ namespace RobotDataTests
 				drive.Expand();
 				tree.SelectedNode = (TreeNodeDir)drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "123456.mam");
 				panel.Plugin.PressSoftKey("OK");
-				Assert.Equal("stick mam", File.ReadAllText(Path.Combine(panel.Folder, "Roboter", "IR_Spec", "123456.mam")));
-				Assert.Contains("123456.mam:stick mam", panel.RdcFiles);
+				Assert.Equal("stick mam", panel.Disk("123456.mam"));
+				Assert.Equal("stick mam", panel.Rdc("123456.mam"));
 				Assert.Equal(new[] { "CopyfromUsbStick", "WriteProcessOutSuccessful", "WriteProcessInSuccessful" }, panel.Log.Skip(panel.Log.Length - 3));
 				Assert.Null(panel.Plugin.ucSelectFile);
 				Assert.Contains("ImportPID", panel.Keys);

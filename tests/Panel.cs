@@ -23,39 +23,42 @@ namespace RobotDataTests
 		Form window;
 
 		/// <summary>
-		/// A consistent precision robot with RDC and MAM on the RDC, its files on the disk; each
-		/// "key=value" given replaces or adds a robot.ini line.
+		/// A copy of the sample installation stubs/krc; each "key=value" given replaces or adds a
+		/// robot.ini line.
 		/// </summary>
 		public Panel(params string[] ini)
 		{
-			var values = new Dictionary<string, string>
+			string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "krc");
+			foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
 			{
-				{ "Name", "ROBOT1" }, { "SerialNumber", "123456" }, { "$KR_SERIALNO_CAL", "123456" },
-				{ "$RobRunTime", "6000" }, { "RuntimeBackUp", "6000" }, { "IsPrecisionRobot", "TRUE" },
-				{ "TransformationName", "TRAFO_A" }, { "TransformationNameMADA", "TRAFO_A" },
-				{ "$INDIVIDUAL_MAMES", "#RDC" }, { "$RCV_INFO[]", "CONTROLLER V1.0" }, { "$USE_CUSTOM_MODEL", "FALSE" },
-				{ "$DYN_DAT[344]", "0" }, { "$DYN_DAT[345]", "0" }, { "$DYN_DAT[346]", "0" }, { "$DYN_DAT[347]", "0" },
-				{ "UserMode", "Operator" }
-			};
-			foreach (string line in ini)
-				values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+				string copy = Folder + file.Substring(sample.Length);
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.Copy(file, copy);
+			}
 			Directory.CreateDirectory(Path.Combine(Folder, "RDC"));
-			Directory.CreateDirectory(Path.Combine(Folder, "Roboter", "IR_Spec"));
-			File.WriteAllLines(Path.Combine(Folder, "robot.ini"), values.Select(v => v.Key + "=" + v.Value));
-			Disk("123456.pid", "123456.mam");
+			List<string> lines = File.ReadAllLines(Path.Combine(Folder, "robot.ini")).ToList();
+			foreach (string line in ini)
+			{
+				int index = lines.FindIndex(l => l.StartsWith(line.Substring(0, line.IndexOf('=') + 1)));
+				if (index < 0)
+					lines.Add(line);
+				else
+					lines[index] = line;
+			}
+			File.WriteAllLines(Path.Combine(Folder, "robot.ini"), lines);
 			// One plug-in per panel process: a fresh panel starts without its state messages.
 			foreach (FieldInfo field in typeof(RobotData).Assembly.GetType("BelneVel.RobotData.MessageHelper")
 				.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(MessageData)))
 				field.SetValue(null, null);
 		}
 
-		public void Disk(params string[] files)
+		public void PutOnDisk(params string[] files)
 		{
 			foreach (string file in files)
 				File.WriteAllText(Path.Combine(Folder, "Roboter", "IR_Spec", file), "disk " + file);
 		}
 
-		public void Rdc(params string[] files)
+		public void PutOnRdc(params string[] files)
 		{
 			foreach (string file in files)
 				File.WriteAllText(Path.Combine(Folder, "RDC", file), "rdc " + file);
@@ -93,12 +96,18 @@ namespace RobotDataTests
 
 		public string[] RdcFiles
 		{
-			get { return Directory.GetFiles(Path.Combine(Folder, "RDC")).Select(f => Path.GetFileName(f) + ":" + File.ReadAllText(f)).OrderBy(f => f).ToArray(); }
+			get { return Directory.GetFiles(Path.Combine(Folder, "RDC")).Select(f => Path.GetFileName(f)).OrderBy(f => f).ToArray(); }
 		}
 
-		public bool OnDisk(string file)
+		public string Rdc(string file)
 		{
-			return File.Exists(Path.Combine(Folder, "Roboter", "IR_Spec", file));
+			return File.ReadAllText(Path.Combine(Folder, "RDC", file));
+		}
+
+		public string Disk(string file)
+		{
+			string path = Path.Combine(Folder, "Roboter", "IR_Spec", file);
+			return File.Exists(path) ? File.ReadAllText(path) : null;
 		}
 
 		public string[] Keys

@@ -68,7 +68,7 @@ namespace RobotDataTests
 		{
 			using (Panel panel = new Panel("IsPrecisionRobot=FALSE"))
 			{
-				panel.Rdc("123456.pid", "123456.mam");
+				panel.PutOnRdc("123456.pid", "123456.mam");
 				panel.Connect();
 				panel.Model.Robot.KRLVariables = new LowerCaseController(panel.Folder);
 				Assert.True(panel.Plugin.pid.IsFileOnRDC());
@@ -94,10 +94,10 @@ namespace RobotDataTests
 				File.WriteAllText(Path.Combine(stick, "777777.PID"), "upper case pid");
 				panel.Plugin.pid.Import(Path.Combine(stick, "777777.txt"));
 				Assert.Equal("NoFileSelected", panel.Messages.Last());
-				Assert.False(panel.OnDisk("777777.pid"));
+				Assert.Null(panel.Disk("777777.pid"));
 				panel.Plugin.pid.Import(Path.Combine(stick, "777777.PID"));
-				Assert.Equal("upper case pid", File.ReadAllText(Path.Combine(panel.Folder, "Roboter", "IR_Spec", "777777.pid")));
-				Assert.Contains("777777.pid:upper case pid", panel.RdcFiles);
+				Assert.Equal("upper case pid", panel.Disk("777777.pid"));
+				Assert.Equal("upper case pid", panel.Rdc("777777.pid"));
 			}
 		}
 	}
