@@ -123,11 +123,6 @@ namespace BelneVel.PlugIn
 			OnConnection();
 		}
 
-		public void Disconnect()
-		{
-			OnDisconnection();
-		}
-
 		public void NewLanguage()
 		{
 			OnNewLanguage();

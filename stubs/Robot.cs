@@ -16,14 +16,12 @@ namespace BelneVel.KRCModel.Robot.Variables
 	public class VariableInfo
 	{
 		readonly KRLVariables owner;
-		public readonly string Name;
 		string value;
 		public event EventHandler Changed;
 
-		internal VariableInfo(KRLVariables owner, string name, string value)
+		internal VariableInfo(KRLVariables owner, string value)
 		{
 			this.owner = owner;
-			Name = name;
 			this.value = value;
 		}
 
@@ -73,7 +71,7 @@ namespace BelneVel.KRCModel.Robot.Variables
 				if (equals > 0)
 				{
 					string name = line.Substring(0, equals).Trim();
-					variables[name] = new VariableInfo(this, name, line.Substring(equals + 1));
+					variables[name] = new VariableInfo(this, line.Substring(equals + 1));
 				}
 			}
 		}

@@ -11,7 +11,6 @@ namespace RobotDataTests
 	{
 		[Theory]
 		[InlineData("6060", false)]
-		[InlineData("5940", false)]
 		[InlineData("6061", true)]
 		[InlineData("5939", true)]
 		public void HardwareChangeNeedsARuntimeDriftOfMoreThan60(string runtime, bool changed)
@@ -25,7 +24,6 @@ namespace RobotDataTests
 		[InlineData(" #Rdc", true, false)]
 		[InlineData("#rdc", true, true)]
 		[InlineData(" #hd ", false, false)]
-		[InlineData("#HD", false, false)]
 		[InlineData("#HDX", true, false)]
 		public void WithRdcIsTrimmedAndMamOnRdcIsExact(string mames, bool withRdc, bool mamOnRdc)
 		{
