@@ -20,27 +20,19 @@ namespace BelneVel.PlugIn
 	[AttributeUsage(AttributeTargets.Class)]
 	public class PlugInQualityAttribute : Attribute
 	{
-		public PlugInRole Role;
 		public PlugInLoadingType LoadingType;
 		public bool CanUnLoad;
 
-		public PlugInQualityAttribute(PlugInRole role)
-		{
-			Role = role;
-		}
+		public PlugInQualityAttribute(PlugInRole role) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class PlugInPlacementAttribute : Attribute
 	{
-		public DispPlacement Placement;
 		public DispMode DisplayMode;
 		public CmdBarMode CommandBarMode;
 
-		public PlugInPlacementAttribute(DispPlacement placement)
-		{
-			Placement = placement;
-		}
+		public PlugInPlacementAttribute(DispPlacement placement) { }
 	}
 
 	public interface IPlugIn
@@ -63,13 +55,11 @@ namespace BelneVel.PlugIn
 	{
 		static readonly Dictionary<string, SoftKeyBar> bars = new Dictionary<string, SoftKeyBar>();
 
-		public readonly string Module;
 		public readonly string Name;
 		public readonly SortedDictionary<int, SoftKey> Keys = new SortedDictionary<int, SoftKey>();
 
 		public SoftKeyBar(string module, string name)
 		{
-			Module = module;
 			Name = name;
 			bars[module + "/" + name] = this;
 		}
@@ -96,16 +86,10 @@ namespace BelneVel.PlugIn
 		public const short HmiOK = 5001, HmiCancel = 5002, HmiApply = 5003;
 
 		protected IKRCModel krcModel;
-		public readonly DispMode DisplayMode;
-		public readonly CmdBarMode CommandBarMode;
 		CommandItem[] commandMap = new CommandItem[0];
 		SoftKeyBar softKeyBar;
 
-		public PlugInBase(DispMode dispMode, CmdBarMode commandBarMode)
-		{
-			DisplayMode = dispMode;
-			CommandBarMode = commandBarMode;
-		}
+		public PlugInBase(DispMode dispMode, CmdBarMode commandBarMode) { }
 
 		public string ModuleName
 		{
