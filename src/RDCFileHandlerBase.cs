@@ -39,8 +39,8 @@ namespace BelneVel.RobotData
 
 		public void Import(string filePath)
 		{
-			// The lower-cased path only has to contain the extension somewhere, not end with it.
-			if (filePath.ToLower().IndexOf(FileExtension) < 0)
+			// The lower-cased path must end with the extension.
+			if (!filePath.ToLower().EndsWith(FileExtension))
 			{
 				MessageHelper.SendInfo(Messages.NoFileSelected);
 				return;

@@ -233,7 +233,7 @@ namespace BelneVel.RobotData
 			get
 			{
 				string rcvInfo = robot.KRLVariables["$RCV_INFO[]"].RawValue.ToString();
-				if (rcvInfo.ToUpper().IndexOf("OFFICE") > 0)
+				if (rcvInfo.ToUpper().IndexOf("OFFICE") >= 0)
 					return true;
 				else
 					return false;
@@ -332,6 +332,10 @@ namespace BelneVel.RobotData
 			get
 			{
 				return robot.KRLVariables["$KR_SERIALNO_CAL"].RawValue.ToString();
+			}
+			set
+			{
+				robot.KRLVariables["$KR_SERIALNO_CAL"].RawValue = value;
 			}
 		}
 

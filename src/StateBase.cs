@@ -223,7 +223,7 @@ namespace BelneVel.RobotData
 
 		protected void OvertakeRdcValues()
 		{
-			robot.SerialNumber  = robot.SerialNumber;
+			robotData.SerialNumberCalFile = robot.SerialNumber;
 			robot.RuntimeBackUp = robot.Runtime;
 			robotData.RunTime   = robot.Runtime;
 			oldSerialNo = robot.SerialNumber;

@@ -172,7 +172,11 @@ namespace BelneVel.RobotData
 				}
 			}
 			catch(Exception)
-			{}
+			{
+				// A write that broke off partway is reported as a failed write to the hard disk.
+				MessageHelper.ReportHdWriteFailure();
+				MessageHelper.WriteLog(Messages.HdWriteFailure);
+			}
 			finally
 			{
 				dialogDataAreYouSure = null;
@@ -203,7 +207,11 @@ namespace BelneVel.RobotData
 				}
 			}
 			catch(Exception)
-			{}
+			{
+				// A write that broke off partway is reported as a failed write to the RDC.
+				MessageHelper.ReportRdcWriteFailure();
+				MessageHelper.WriteLog(Messages.RdcWriteFailure);
+			}
 			finally
 			{
 				dialogDataAreYouSure = null;

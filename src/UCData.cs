@@ -25,6 +25,7 @@ namespace BelneVel.RobotData
     public MyTextBox textRDC;
     public MyTextBox textKRC;
     private RobotData robotData;
+    private bool equalData;
 
     public UCData()
     {
@@ -69,15 +70,17 @@ namespace BelneVel.RobotData
 		}
 
 		/// <summary>
-		/// Equality is read from textKRC's visibility, not by comparing texts. Setting it needs
+		/// Equality is the value last set, not a comparison of texts, and holds while the control
+		/// is hidden. Setting it needs
 		/// robotData, so with the parameterless constructor the setter throws
 		/// NullReferenceException.
 		/// </summary>
 		public bool EqualData
     {
-      get { return !textKRC.Visible; } 
+      get { return equalData; } 
       set 
       {
+        equalData = value;
         labelRDC.Visible = !value;
         labelKRC.Visible = !value;
         textKRC.Visible = !value;

@@ -452,7 +452,9 @@ namespace BelneVel.RobotData
       //    remove all dirs which are not in the same root dir as the selected node
       // old selected node becomes TreeNodeDir.ImageIndex back to unknown
       // i.e. in case or previously selected paths on different trees
-      RemoveRootTree(tree.SelectedNode, watchpath);
+      // A cancelled selection keeps the current tree.
+      if (!ea.Cancel)
+        RemoveRootTree(tree.SelectedNode, watchpath);
     } // BeforeSelectHandler
 
     // file watcher -> refresh ucSelect
@@ -472,9 +474,10 @@ namespace BelneVel.RobotData
 
       if (tree.SelectedNode != null) 
       {
-        // Case-insensitive substring test of the deleted path against the selection. On a match
-        // the selection's drive tree is reset and id 4 is sent; otherwise id 5.
-        if (node.FullPath.ToUpper().IndexOf(ea.FullPath.ToUpper()) >= 0)
+        // Case-insensitive test whether the deleted path is the selection or one of its folders,
+        // by whole names. On a match the selection's drive tree is reset and id 4 is sent;
+        // otherwise id 5.
+        if ((node.FullPath + "\\").ToUpper().IndexOf((ea.FullPath + "\\").ToUpper()) >= 0)
         { // sym:
           RemoveRootTree(node, null);
           CallSendInfo(4, ea.FullPath); 
@@ -491,7 +494,7 @@ namespace BelneVel.RobotData
       if (node != null) 
       {
         // Same test with the old path. ea.Name may be relative, so only its last segment is sent.
-        if (node.FullPath.ToUpper().IndexOf(ea.OldFullPath.ToUpper()) >= 0)
+        if ((node.FullPath + "\\").ToUpper().IndexOf((ea.OldFullPath + "\\").ToUpper()) >= 0)
         {
           RemoveRootTree(node, null);
           CallSendInfo(6, ea.OldFullPath, Path.GetFileName(ea.Name)); 

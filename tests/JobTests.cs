@@ -80,6 +80,17 @@ namespace RobotDataTests
 		}
 
 		[Fact]
+		public void ChangeKrcCommandOnTheClosedPlugInReportsDifferingMachineData()
+		{
+			using (Panel panel = Changed().Show())
+			{
+				panel.Plugin.PressSoftKey("Cancel");
+				panel.Plugin.ExecuteCommand((short)Commands.ChangeKRC);
+				Assert.Contains("CopyCorrectMadaToHd", panel.Messages);
+			}
+		}
+
+		[Fact]
 		public void ChangeRdcCommandWritesTheDiskDataOrNothingWhenItsFilesAreMissing()
 		{
 			using (Panel panel = Changed("UserMode=Expert").Show())
