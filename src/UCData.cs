@@ -71,9 +71,8 @@ namespace BelneVel.RobotData
 
 		/// <summary>
 		/// Equality is the value last set, not a comparison of texts, and holds while the control
-		/// is hidden. Setting it needs
-		/// robotData, so with the parameterless constructor the setter throws
-		/// NullReferenceException.
+		/// is hidden. Setting it needs robotData, so with the parameterless constructor the setter
+		/// throws NullReferenceException.
 		/// </summary>
 		public bool EqualData
     {
