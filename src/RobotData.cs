@@ -347,7 +347,7 @@ namespace BelneVel.RobotData
 		{
 			get
 			{
-				string mamIntern = (string)robot.KRLVariables["$INDIVIDUAL_MAMES"].RawValue.ToString();
+				string mamIntern = robot.KRLVariables["$INDIVIDUAL_MAMES"].RawValue.ToString();
 
 				if (mamIntern.Trim().ToLower() != "#hd")
 					return true;
@@ -399,7 +399,7 @@ namespace BelneVel.RobotData
 		{
 			get
 			{
-				string mamIntern = (string)robot.KRLVariables["$INDIVIDUAL_MAMES"].RawValue.ToString();
+				string mamIntern = robot.KRLVariables["$INDIVIDUAL_MAMES"].RawValue.ToString();
 
 				if (mamIntern.ToLower() == "#rdc")
 					return true;

@@ -104,9 +104,9 @@ namespace BelneVel.RobotData
 		{
 			// The parent control must implement IPlugIn. Otherwise the cast throws
 			// InvalidCastException.
-			groupBox.Text  = m.Language.GetLanguageString(((IPlugIn) (object) this.Parent).ModuleName, key);  
-			labelRDC.Text = m.Language.GetLanguageString(((IPlugIn) (object) this.Parent).ModuleName, "keyRDC");  
-			labelKRC.Text = m.Language.GetLanguageString(((IPlugIn) (object) this.Parent).ModuleName, "keyKRC");  
+			groupBox.Text  = m.Language.GetLanguageString(((IPlugIn) this.Parent).ModuleName, key);  
+			labelRDC.Text = m.Language.GetLanguageString(((IPlugIn) this.Parent).ModuleName, "keyRDC");  
+			labelKRC.Text = m.Language.GetLanguageString(((IPlugIn) this.Parent).ModuleName, "keyKRC");  
 		}
 
     public void OnRDCChanged()
