@@ -192,14 +192,12 @@ namespace BelneVel.RobotData
 
 		public override string CallCopyFromRDCToHd()
 		{
-			string result = RobotData.robot.KRLVariables.ShowExpression("COPY_MAM_RDC_TO_HD()");
-			return result;
+			return RobotData.robot.KRLVariables.ShowExpression("COPY_MAM_RDC_TO_HD()");
 		}
 		public override string CallCopyFromHdToRDC(string serialNumber)
 		{
 			// The serial number is not passed to the controller for MAM files.
-			string result = RobotData.robot.KRLVariables.ShowExpression("COPY_MAM_HD_TO_RDC()");
-			return result;
+			return RobotData.robot.KRLVariables.ShowExpression("COPY_MAM_HD_TO_RDC()");
 		}
  
 		#endregion

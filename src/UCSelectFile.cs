@@ -286,15 +286,12 @@ namespace BelneVel.RobotData
         node.ExpLevel = (short) ExpandationLevel.Level2;
         try 
         {
-          string[] drives = null;
-          drives = Directory.GetDirectories(node.FullPath);												
-          int dirCount = 0;																						
+          string[] drives = Directory.GetDirectories(node.FullPath);
           foreach (string drive in drives) 
           {
           // Hidden folders are skipped.
           if ((File.GetAttributes(drive) & FileAttributes.Hidden) == 0)
           {
-            dirCount++;
             TreeNodeDir disc = new TreeNodeDir(true, Path.GetFileName(drive));
             // Folders use images 1 (normal) and 0 (selected). Both are at most DRIVE_RAMDISK, so
             // selecting a folder sets the watcher.
@@ -310,8 +307,7 @@ namespace BelneVel.RobotData
           foreach (string filePath in files) 
           {
             // The node text is the file name, as for the folders above.
-            String filename = Path.GetFileName(filePath);
-            TreeNodeDir disc = new TreeNodeDir(true, filename);
+            TreeNodeDir disc = new TreeNodeDir(true, Path.GetFileName(filePath));
             disc.ImageIndex = DRIVE_RDCFILE;          
             disc.SelectedImageIndex = DRIVE_RDCFILE;
             node.Nodes.Add(disc);		
@@ -344,10 +340,8 @@ namespace BelneVel.RobotData
         node.ExpLevel = (short) ExpandationLevel.Level2;
         try 
         {	// check all child nodes if they are plausible
-          int dirCount = 0;		
           foreach (TreeNodeDir disc in node.Nodes) 
           {
-            dirCount++;
             CheckPlausibility(disc, node);																										
           }
         } 
