@@ -286,31 +286,31 @@ namespace BelneVel.RobotData
         node.ExpLevel = (short) ExpandationLevel.Level2;
         try 
         {
-          string[] drives = Directory.GetDirectories(node.FullPath);
-          foreach (string drive in drives) 
+          string[] directories = Directory.GetDirectories(node.FullPath);
+          foreach (string directory in directories)
           {
           // Hidden folders are skipped.
-          if ((File.GetAttributes(drive) & FileAttributes.Hidden) == 0)
+          if ((File.GetAttributes(directory) & FileAttributes.Hidden) == 0)
           {
-            TreeNodeDir disc = new TreeNodeDir(true, Path.GetFileName(drive));
+            TreeNodeDir folder = new TreeNodeDir(true, Path.GetFileName(directory));
             // Folders use images 1 (normal) and 0 (selected). Both are at most DRIVE_RAMDISK, so
             // selecting a folder sets the watcher.
-            disc.ImageIndex = 1;
-            disc.SelectedImageIndex = 0;
-            CheckPlausibility(disc, node);
-            node.Nodes.Add(disc);																			
+            folder.ImageIndex = 1;
+            folder.SelectedImageIndex = 0;
+            CheckPlausibility(folder, node);
+            node.Nodes.Add(folder);
           }
           } // foreach
           
           // now search and add relevant files
           string[] files = Directory.GetFiles(node.FullPath, "*" + extension);
-          foreach (string filePath in files) 
+          foreach (string file in files)
           {
             // The node text is the file name, as for the folders above.
-            TreeNodeDir disc = new TreeNodeDir(true, Path.GetFileName(filePath));
-            disc.ImageIndex = DRIVE_RDCFILE;          
-            disc.SelectedImageIndex = DRIVE_RDCFILE;
-            node.Nodes.Add(disc);		
+            TreeNodeDir fileNode = new TreeNodeDir(true, Path.GetFileName(file));
+            fileNode.ImageIndex = DRIVE_RDCFILE;
+            fileNode.SelectedImageIndex = DRIVE_RDCFILE;
+            node.Nodes.Add(fileNode);
           }
 
         } 
@@ -340,9 +340,9 @@ namespace BelneVel.RobotData
         node.ExpLevel = (short) ExpandationLevel.Level2;
         try 
         {	// check all child nodes if they are plausible
-          foreach (TreeNodeDir disc in node.Nodes) 
+          foreach (TreeNodeDir child in node.Nodes)
           {
-            CheckPlausibility(disc, node);																										
+            CheckPlausibility(child, node);
           }
         } 
         catch (IOException e) 
