@@ -22,7 +22,7 @@ namespace BelneVel.RobotData
 		/// Holds the BB106 state message while it is shown, so it is added at most once and can be
 		/// removed later.
 		/// </summary>
-		internal static MessageData msgData;
+		internal static MessageData msgInconsistentData;
 
 		/// <summary>
 		/// Each state field is null when its message is not shown; the Report methods add only
@@ -43,10 +43,10 @@ namespace BelneVel.RobotData
 			// caller.
 			try
 			{
-				if (msgData == null)
+				if (msgInconsistentData == null)
 				{
-					msgData = CreateState(Messages.InconsistentData);
-					krcModel.Messages.Add(msgData);
+					msgInconsistentData = CreateState(Messages.InconsistentData);
+					krcModel.Messages.Add(msgInconsistentData);
 				}
 			}
 			catch
@@ -61,10 +61,10 @@ namespace BelneVel.RobotData
 			try
 			{
 				// The fixed entry is logged only when a BB106 message was actually shown.
-				if (msgData != null)
+				if (msgInconsistentData != null)
 				{
-					msgData.Remove();
-					msgData = null;
+					msgInconsistentData.Remove();
+					msgInconsistentData = null;
 
 					WriteLog(Messages.InconsistentDataFixed);
 				}
