@@ -206,7 +206,7 @@ namespace BelneVel.RobotData
           disc.SelectedImageIndex = iconIndex;
           // Each drive gets a placeholder child, so it shows an expand glyph without reading the
           // drive.
-          disc.Nodes.Add(new TreeNodeDir(false, IGNORE));	// 2. whatm another generation only with first expand
+          disc.Nodes.Add(new TreeNodeDir(false, IGNORE));	// 2. another generation only with first expand
           tree.Nodes.Add(disc);									// 3. now beginning here
           if (driveName.ToUpper().Equals(DEFAULT_SELECT[0]))
             defNode = disc;
@@ -472,7 +472,7 @@ namespace BelneVel.RobotData
         // by whole names. On a match the selection's drive tree is reset and id 4 is sent;
         // otherwise id 5.
         if ((node.FullPath + "\\").ToUpper().IndexOf((ea.FullPath + "\\").ToUpper()) >= 0)
-        { // sym:
+        {
           RemoveRootTree(node, null);
           CallSendInfo(4, ea.FullPath); 
         }
