@@ -1,4 +1,4 @@
-// The rules the jobs rest on, where a slip would go unseen in the job tests.
+// The rules that the plug-in rests on, where a slip would go unseen in PlugInTests.
 using System.IO;
 using System.Linq;
 using BelneVel.KRCModel.Robot.Variables;

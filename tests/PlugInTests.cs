@@ -1,4 +1,4 @@
-// One test a job: RobotData driven through the stand-in panel as the example host drives it.
+// What a user does with RobotData, driven through the stand-in panel as the example host does.
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,7 +8,7 @@ using Xunit;
 
 namespace RobotDataTests
 {
-	public class JobTests
+	public class PlugInTests
 	{
 		// The RDC holds another robot's serial and files than the disk.
 		static readonly string[] HardwareChange = { "SerialNumber=654321", "$RobRunTime=9000", "TransformationName=TRAFO_B" };
